@@ -19,4 +19,12 @@ static class World
         storage.ads = ads;
         return storage;
     }
+
+    /// <summary>The example's level at the given saved level, with the player, one enemy and GameUI.</summary>
+    public static PlayerAI Level(int level)
+    {
+        Storage().SaveDataLevel(level);
+        Scenes.Level();
+        return PlayerAI.ins;
+    }
 }

@@ -28,6 +28,7 @@ public class EnemyAddAI : MonoBehaviour
         {
             butArray.Add(tf);
         }
+        StartCoroutine(wair());
     }
 
    

@@ -256,7 +256,6 @@ namespace UnityEngine
                 {
                     var n = (Component)Activator.CreateInstance(c.GetType(), true);
                     n.gameObject = (GameObject)to;
-                    n.name = to.name;
                     n.gameObject.components.Add(n);
                     map[c] = n;
                     pairs.Add((c, n));

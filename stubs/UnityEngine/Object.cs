@@ -10,8 +10,15 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name;
+        string objectName;
         internal bool destroyed;
+
+        // A component's name is its GameObject's.
+        public string name
+        {
+            get => this is Component c ? c.gameObject.name : objectName;
+            set { if (this is Component c) c.gameObject.name = value; else objectName = value; }
+        }
 
         // As in Unity, a destroyed object compares equal to null.
         public static bool operator ==(Object a, Object b)
@@ -66,7 +73,6 @@ namespace UnityEngine
         {
             var c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
-            c.name = name;
             components.Add(c);
             Engine.Added(c);
             return c;
