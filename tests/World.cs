@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The engine stand-in is static, so the tests run one at a time.
@@ -12,7 +15,7 @@ static class World
     {
         Engine.Reset();
         PlayerPrefs.DeleteAll();
-        Random.InitState(1);
+        UnityEngine.Random.InitState(1);
         var ads = new GameObject("Android_Unity_Ads");
         ads.AddComponent<Android_Unity_Ads>();
         var storage = new GameObject("DataStorage").AddComponent<DataStorage>();
@@ -26,5 +29,36 @@ static class World
         Storage().SaveDataLevel(level);
         Scenes.Level();
         return PlayerAI.ins;
+    }
+
+    /// <summary>What the action prints: the game's log and the Android calls.</summary>
+    public static string Printed(Action action)
+    {
+        var was = Console.Out;
+        var printed = new StringWriter();
+        Console.SetOut(printed);
+        try { action(); }
+        finally { Console.SetOut(was); }
+        return printed.ToString();
+    }
+
+    public static GameObject Hidden(string name)
+    {
+        var g = new GameObject(name);
+        g.SetActive(false);
+        return g;
+    }
+
+    public static T Add<T>(string name) where T : Component => new GameObject(name).AddComponent<T>();
+
+    public static Text Text() => Add<Text>("text");
+
+    /// <summary>An object with a collider, tagged, at a position.</summary>
+    public static GameObject Tagged(string tag, Vector3 position, bool trigger = false)
+    {
+        var g = new GameObject(tag) { tag = tag };
+        g.transform.position = position;
+        g.AddComponent<BoxCollider2D>().isTrigger = trigger;
+        return g;
     }
 }

@@ -43,9 +43,9 @@ namespace UnityEngine
             Tell("FixedUpdate");
             Physics();
             Tell("Update");
-            foreach (var r in routines.Where(r => !r.endOfFrame && r.frame < frames && time + 1e-9 >= r.due).ToList()) Step(r);
+            foreach (var r in routines.Where(r => !r.endOfFrame && r.frame < frames && time + 1e-5 >= r.due).ToList()) Step(r);
             foreach (var r in routines.Where(r => r.endOfFrame).ToList()) Step(r);
-            foreach (var d in destroys.Where(d => time + 1e-9 >= d.due).ToList()) { destroys.Remove(d); DestroyNow(d.obj); }
+            foreach (var d in destroys.Where(d => time + 1e-5 >= d.due).ToList()) { destroys.Remove(d); DestroyNow(d.obj); }
             if (sceneToLoad != null) LoadNow();
             Input.Clear();
         }
