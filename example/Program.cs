@@ -107,6 +107,7 @@ public static class Scenes
         enemyAI.bullet = Prefab<EnemyBullet>("bullet", "bullet", true);
         enemyAI.bulletPos = new GameObject("bulletPos").transform;
         enemyAI.bulletPos.SetParent(enemy.transform);
+        enemyAI.bulletPos.position = enemy.transform.position;
 
         var camera = Object<Camera>("Main Camera", new Vector3(0, -8, -10), "MainCamera");
         camera.gameObject.AddComponent<CameraMovement>();
