@@ -85,7 +85,7 @@ namespace UnityEngine
         public bool CompareTag(string tag) => this.tag == tag;
 
         public void SendMessage(string methodName, object value = null) => Engine.Message(new[] { this }, methodName, value);
-        public void BroadcastMessage(string methodName, object value = null) => Engine.Message(Engine.Subtree(this), methodName, value);
+        public void BroadcastMessage(string methodName, object value = null) => Engine.Message(Engine.Subtree(this, true), methodName, value);
 
         public static GameObject Find(string name) => Engine.SceneObjects().FirstOrDefault(g => g.name == name);
         public static GameObject FindGameObjectWithTag(string tag) => Engine.SceneObjects().FirstOrDefault(g => g.tag == tag);
