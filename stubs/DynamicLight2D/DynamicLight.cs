@@ -19,18 +19,12 @@ namespace DynamicLight2D
         void Update()
         {
             var now = Physics2D.Colliders().Select(c => c.gameObject).Distinct()
-                .Where(g => !Owns(g) && Vector3.Distance((Vector2)g.transform.position, (Vector2)transform.position) <= LightRadius).ToList();
+                .Where(g => !Engine.Related(transform, g.transform) && Vector3.Distance((Vector2)g.transform.position, (Vector2)transform.position) <= LightRadius).ToList();
             var left = inView.Where(g => !now.Contains(g)).ToList();
             var entered = now.Where(g => !inView.Contains(g)).ToList();
             inView = now;
             foreach (var g in entered) OnEnterFieldOfView?.Invoke(g, this);
             foreach (var g in left) OnExitFieldOfView?.Invoke(g, this);
-        }
-
-        bool Owns(GameObject g)
-        {
-            for (var t = transform; t != null; t = t.parent) if (t.gameObject == g) return true;
-            return false;
         }
     }
 }

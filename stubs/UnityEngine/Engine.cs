@@ -331,7 +331,7 @@ namespace UnityEngine
             contacts = now;
         }
 
-        static bool Related(Transform t, Transform ancestor)
+        internal static bool Related(Transform t, Transform ancestor)
         {
             for (; t != null; t = t.parentT) if (t == (object)ancestor) return true;
             return false;
