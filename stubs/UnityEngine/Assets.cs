@@ -3,7 +3,6 @@
 // once and completes no purchase.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using StbImageSharp;
 

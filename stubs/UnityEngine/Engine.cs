@@ -118,17 +118,17 @@ namespace UnityEngine
                 if (b.started && !b.destroyed && b.isActiveAndEnabled) Send(b, name);
         }
 
-        static void Tell(GameObject g, string name, object arg)
+        static bool Tell(GameObject g, string name, object arg)
         {
-            foreach (var b in g.components.OfType<MonoBehaviour>().ToList()) Send(b, name, arg);
+            bool received = false;
+            foreach (var b in g.components.OfType<MonoBehaviour>().ToList()) received |= Send(b, name, arg);
+            return received;
         }
 
         internal static void Message(IEnumerable<GameObject> targets, string name, object arg)
         {
             bool received = false;
-            foreach (var g in targets.ToList())
-                foreach (var b in g.components.OfType<MonoBehaviour>().ToList())
-                    received |= Send(b, name, arg);
+            foreach (var g in targets.ToList()) received |= Tell(g, name, arg);
             if (!received) Debug.LogError($"SendMessage {name} has no receiver!");
         }
 
