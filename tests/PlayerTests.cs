@@ -29,6 +29,15 @@ public class PlayerTests
         Engine.Frame();
         Assert.Same(enemy.transform, setter.target);
         Assert.Equal(enemy.transform.position, player.startPos.transform.position);
+        string printed = World.Printed(() =>
+        {
+            Engine.Click(new Vector3(30, 30));
+            Engine.Frame();
+            Engine.Touch(new Vector3(30, 30));
+            Engine.Frame();
+        });
+        Assert.DoesNotContain("Exception", printed);
+        Assert.Same(enemy.transform, setter.target);
 
         Engine.Run(0.5f);
         float y = player.transform.position.y;

@@ -158,13 +158,13 @@ public class PlayerAI : MonoBehaviour
         {
             RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
             // A Map tap sends the player to startPos and drops the enemy as the target.
-            if (hit.collider.tag == "Map")
+            if (hit.collider != null && hit.collider.tag == "Map")
             {
                 Debug.Log("Target Position: " + hit.collider.gameObject.name);
                 GetComponent<AIDestinationSetter>().target = startPos.transform;
                 enemyxuan = false;
             }
-            if (hit.collider.tag == "Enemy")
+            if (hit.collider != null && hit.collider.tag == "Enemy")
             {
                 Debug.Log("Target Position: " + hit.collider.gameObject.name);
                
@@ -176,7 +176,7 @@ public class PlayerAI : MonoBehaviour
                 // startPos follows the chosen enemy, so a later Map tap leads to that spot.
                 startPos.gameObject.transform.position = hit.collider.transform.position;
             }
-            if (hit.collider.tag == "tou")
+            if (hit.collider != null && hit.collider.tag == "tou")
             {
                 Debug.Log("Target Position: " + hit.collider.gameObject.name);
                 StartGame = true;
@@ -186,7 +186,7 @@ public class PlayerAI : MonoBehaviour
                 startPos.gameObject.transform.position = hit.collider.transform.position;
             }
             // Tutorial targets leave startPos where it was.
-            if (hit.collider.tag == "jiaoxue")
+            if (hit.collider != null && hit.collider.tag == "jiaoxue")
             {
                 Debug.Log("Target Position: " + hit.collider.gameObject.name);
                 StartGame = true;
@@ -199,12 +199,12 @@ public class PlayerAI : MonoBehaviour
         if (Input.touchCount == 1)
         {
             RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
-            if (hit.collider.tag == "Map")
+            if (hit.collider != null && hit.collider.tag == "Map")
             {
                 GetComponent<AIDestinationSetter>().target = startPos.transform;
                 enemyxuan = false;
             }
-            if (hit.collider.tag == "Enemy")
+            if (hit.collider != null && hit.collider.tag == "Enemy")
             {
                 Debug.Log("Target Position: " + hit.collider.gameObject.name);
                 
@@ -214,7 +214,7 @@ public class PlayerAI : MonoBehaviour
                 enemyxuan = true;
                 startPos.gameObject.transform.position = hit.collider.transform.position;
             }
-            if (hit.collider.tag == "tou")
+            if (hit.collider != null && hit.collider.tag == "tou")
             {
                 Debug.Log("Target Position: " + hit.collider.gameObject.name);
                 
@@ -225,7 +225,7 @@ public class PlayerAI : MonoBehaviour
                 enemyxuan = true;
                 startPos.gameObject.transform.position = hit.collider.transform.position;
             }
-            if (hit.collider.tag == "jiaoxue")
+            if (hit.collider != null && hit.collider.tag == "jiaoxue")
             {
                 Debug.Log("Target Position: " + hit.collider.gameObject.name);
                 StartGame = true;
