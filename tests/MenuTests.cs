@@ -123,6 +123,7 @@ public class MenuTests
         Assert.Equal(100, DataStorage.ins.GetDataCoin());
         Assert.True(player.gameObject.activeSelf && !ui.GameOver.activeSelf && ui.AttackUI.activeSelf);
         Assert.Equal((6, "player", Color.white), (player.HP, player.tag, player.tou.color));
+        player.transform.position = new Vector3(0, -20);
 
         var over = World.Hidden("over").AddComponent<GameOver>();
         foreach (var askVideo in new System.Action[] { ui.SetFuhuo, over.GetFuhuo })
@@ -133,6 +134,7 @@ public class MenuTests
             Assert.True(player.gameObject.activeSelf);
             Assert.Equal(6, player.HP);
         }
+        Assert.Equal((0, 1), (DataStorage.ins.GetDataKey(), Object.FindObjectsOfType<BoxCollider2D>().Count(c => c.name == "Key(Clone)")));
     }
 
     [Fact]

@@ -444,7 +444,7 @@ public class PlayerAI : MonoBehaviour
             DataStorage.ins.SaveDataKey(keyAddData);
 
             Instantiate(keyObj, transform.position, transform.rotation);
-
+            key = false;
         }
             
         Instantiate(diequan, transform.position, transform.rotation);
