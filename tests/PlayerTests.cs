@@ -143,7 +143,8 @@ public class PlayerTests
     {
         var player = World.Level(3);
         var enemy = GameObject.Find("Enemy");
-        Object.Instantiate(enemy, new Vector3(12, 12), Quaternion.identity);
+        var second = Object.Instantiate(enemy, new Vector3(12, 12), Quaternion.identity);
+        second.name = "Enemy (2)";
         Engine.Frame();
         player.transform.position = enemy.transform.position;
         Engine.Frame();
@@ -159,5 +160,8 @@ public class PlayerTests
         World.Tagged("tou", player.transform.position);
         Engine.Frame();
         Assert.Equal(2, DataStorage.ins.GetDataEnemy());
+        player.transform.position = second.transform.position;
+        Engine.Frame();
+        Assert.Equal(2, player.attackenemy);
     }
 }

@@ -346,8 +346,11 @@ public class PlayerAI : MonoBehaviour
             }
             if (collider.gameObject.name == "Enemy (2)")
             {
-                JiaoxueShou1.SetActive(false);
-                JiaoxueShou2.SetActive(true);
+                if (JiaoxueShou1 != null)
+                {
+                    JiaoxueShou1.SetActive(false);
+                    JiaoxueShou2.SetActive(true);
+                }
                 StartCoroutine(SetAud());
             }
                 // The object named "123" opens the next tutorial step instead of being killed. It
