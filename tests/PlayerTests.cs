@@ -15,15 +15,15 @@ public class PlayerTests
         var jiaoxue = World.Tagged("jiaoxue", new Vector3(-6, -8));
         Engine.Frame();
         Engine.Click(tou.transform.position);
-        Engine.Frame();
+        Engine.Run(0.04f);
         Assert.Same(tou.transform, setter.target);
         Assert.Equal(tou.transform.position, player.startPos.transform.position);
         Engine.Click(jiaoxue.transform.position);
-        Engine.Frame();
+        Engine.Run(0.04f);
         Assert.Same(jiaoxue.transform, setter.target);
         Assert.Equal(tou.transform.position, player.startPos.transform.position);
         Engine.Click(new Vector3(10, 10));
-        Engine.Frame();
+        Engine.Run(0.04f);
         Assert.Same(player.startPos.transform, setter.target);
         Engine.Touch(enemy.transform.position);
         Engine.Frame();

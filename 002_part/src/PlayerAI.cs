@@ -43,6 +43,7 @@ public class PlayerAI : MonoBehaviour
     public GameObject startPos;
     bool StartGame;
     bool enemyxuan;
+    bool mouseUp;
     GameObject enemy;
     public int playerCoinAdd;
     Object coinObj;
@@ -132,6 +133,11 @@ public class PlayerAI : MonoBehaviour
     }
     public void Update()
     {
+        // A release is read in the frame it happens and kept for the next physics step.
+        if (Input.GetMouseButtonUp(0))
+        {
+            mouseUp = true;
+        }
         // Die deactivates this object, so Update stops and Die runs once per death.
         if (HP <= 0)
         {
@@ -154,8 +160,9 @@ public class PlayerAI : MonoBehaviour
         
         // Mouse release and a single touch are handled separately. A zero-direction ray reports
         // the collider under the point.
-        if (Input.GetMouseButtonUp(0))
+        if (mouseUp)
         {
+            mouseUp = false;
             RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
             // A Map tap sends the player to startPos and drops the enemy as the target.
             if (hit.collider != null && hit.collider.tag == "Map")
