@@ -83,7 +83,7 @@ public class EnemyTests
         {
             player.transform.position = light.transform.position;
             Engine.Frame();
-            Assert.Equal(new Color(255, 0, 0, 119), light.LightColor);
+            Assert.Equal(new Color(255, 0, 0, 119 / 255f), light.LightColor);
             Assert.True(EnemyAI.ins.SetAttcke);
             Assert.False(enemy.GetComponent<AIDestinationSetter>().enabled);
             player.transform.position = new Vector3(0, -100);

@@ -47,7 +47,7 @@ public class Set2DDL : MonoBehaviour
         if (g.tag == "player")
         {
             Debug.Log("进入敌人视线");
-            light2d.LightColor = new Color(255, 0, 0, 119);
+            light2d.LightColor = new Color(255, 0, 0, 119 / 255f);
             
             EnemyAI.ins.Attack();
         }
