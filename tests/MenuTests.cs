@@ -150,7 +150,8 @@ public class MenuTests
         Engine.Frame();
         Assert.True(storage.guanbi && !shengYing.yes.activeSelf && shengYing.no.activeSelf && !sound.enabled);
         shengYing.Yes();
-        Assert.False(storage.guanbi);
+        Engine.Frame();
+        Assert.True(!storage.guanbi && sound.enabled);
         Assert.Equal(1, storage.GetDatashenyinYes());
 
         var quit = World.Add<Button>("quit").gameObject.AddComponent<SetQui>();

@@ -5,6 +5,7 @@ public class SetShengYing : MonoBehaviour
 {
     public GameObject yes;
     public GameObject no;
+    bool muted;
     // Start is called before the first frame update
     void Start()
     {
@@ -29,6 +30,12 @@ public class SetShengYing : MonoBehaviour
         if (DataStorage.ins.guanbi == true && GetComponent<AudioSource>() != null)
         {
             GetComponent<AudioSource>().enabled = false;
+            muted = true;
+        }
+        if (DataStorage.ins.guanbi == false && muted)
+        {
+            GetComponent<AudioSource>().enabled = true;
+            muted = false;
         }
     }
     public void No()
