@@ -108,8 +108,8 @@ public class ShopTests
     public void ChestsSpendKeysForPrizesAndKeysAndFragmentsShow()
     {
         var storage = World.Storage();
-        var sprites = Enumerable.Range(0, 9).Select(_ => new Sprite()).ToArray();
-        int[] coins = { 0, 0, 0, 20, 0, 300, 200, 10, 40 }, fragments = { 0, 1, 5, 0, 3, 0, 0, 0, 0 };
+        var sprites = Enumerable.Range(0, 10).Select(_ => new Sprite()).ToArray();
+        int[] coins = { 0, 0, 0, 20, 0, 300, 200, 10, 40, 100 }, fragments = { 0, 1, 5, 0, 3, 0, 0, 0, 0, 0 };
         SetBaoXiangUI Chest()
         {
             var chest = new GameObject("chest", typeof(RectTransform), typeof(Image), typeof(Animation)).AddComponent<SetBaoXiangUI>();

@@ -24,7 +24,7 @@ public class SetBaoXiangUI : MonoBehaviour
         {
             return;
         }
-        int r = UnityEngine.Random.Range(1, 9);
+        int r = UnityEngine.Random.Range(1, 10);
         int Num = DataStorage.ins.GetDataKeyNum();
         int NumEpiece = DataStorage.ins.GetDataPlayergangtiexia();
         int CionNum = DataStorage.ins.GetDataCoin();
