@@ -30,6 +30,7 @@ namespace DynamicLight2D
                 } while (imageStream.CanRead && read > 0);
                 imageBuffer = ms.ToArray();
             }
+            imageStream.Close();
             // LoadImage resizes this 1x1 texture to the decoded image's size.
             Texture2D texture = new Texture2D(1, 1);
             texture.LoadImage(imageBuffer);
