@@ -35,7 +35,7 @@ public class CameraMovement : MonoBehaviour
     void FixedUpdate()
     {
         // Looked up every physics step, so a replaced player object is still followed.
-        playerTransform = GameObject.FindGameObjectWithTag("player").transform;
+        playerTransform = GameObject.FindGameObjectWithTag("player")?.transform;
         Set();
 
         // The clamp runs after the lerp, so the camera never shows past the bounds even while
