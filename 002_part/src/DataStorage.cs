@@ -19,7 +19,13 @@ public class DataStorage : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        // The last DataStorage to wake owns ins; an earlier instance is not destroyed.
+        // The first DataStorage to wake owns ins; a later one, as from reloading its scene, destroys
+        // its own object.
+        if (ins != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
         ins = this;
         if (GetDataGuidingEnemy()==0)
         {
