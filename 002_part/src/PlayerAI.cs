@@ -151,7 +151,7 @@ public class PlayerAI : MonoBehaviour
         if (StartGame)
         {
             // path holds the last successful search result; the line shows its corner points.
-            if (path.vectorPath != null)
+            if (path != null && path.vectorPath != null)
             {
                 lr.positionCount = path.vectorPath.Count;
                 lr.SetPositions(path.vectorPath.ToArray());
@@ -217,6 +217,7 @@ public class PlayerAI : MonoBehaviour
                 
                 StartGame = true;
                 GetComponent<AIDestinationSetter>().target = hit.collider.transform;
+                hit.collider.gameObject.GetComponent<EnemyAI>().SetQUna();
                 enemy = hit.collider.gameObject;
                 enemyxuan = true;
                 startPos.gameObject.transform.position = hit.collider.transform.position;
@@ -227,7 +228,6 @@ public class PlayerAI : MonoBehaviour
                 
                 StartGame = true;
                 GetComponent<AIDestinationSetter>().target = hit.collider.transform;
-                hit.collider.gameObject.GetComponent<EnemyAI>().SetQUna();
                 enemy = hit.collider.gameObject;
                 enemyxuan = true;
                 startPos.gameObject.transform.position = hit.collider.transform.position;
@@ -247,11 +247,13 @@ public class PlayerAI : MonoBehaviour
         {
             if (enemyxuan)
             {
+                seeker.pathCallback -= OnPathComplete;
                 seeker.pathCallback += OnPathComplete;
                 seeker.StartPath(this.transform.position, enemy.transform.position, OnPathComplete);
             }
             if (!enemyxuan)
             {
+                seeker.pathCallback -= OnPathComplete;
                 seeker.pathCallback += OnPathComplete;
                 seeker.StartPath(this.transform.position, startPos.transform.position, OnPathComplete);
             }
