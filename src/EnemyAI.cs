@@ -53,8 +53,8 @@ public class EnemyAI : MonoBehaviour
     void Start()
     {
         GetComponent<Look2D>().enabled = false;
-        materialRed = (Material)Resources.Load("UI/LightMaterialred", typeof(Material)); ;
-        materialTouMing = (Material)Resources.Load("UI/LightMaterialYellow", typeof(Material)); ;
+        materialRed = (Material)Resources.Load("UI/LightMaterialred", typeof(Material));
+        materialTouMing = (Material)Resources.Load("UI/LightMaterialYellow", typeof(Material));
         GetComponent<AudioSource>().enabled = false;
         GetComponent<BoxCollider2D>().enabled = false;
         GetComponent<BoxCollider2D>().isTrigger = true;

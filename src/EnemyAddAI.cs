@@ -19,8 +19,8 @@ public class EnemyAddAI : MonoBehaviour
     void Start()
     {
         plyaer = GameObject.FindGameObjectWithTag("player");
-        materialRed = (Material)Resources.Load("UI/LightMaterialred", typeof(Material)); ;
-        materialTouMing = (Material)Resources.Load("UI/LightMaterialYellow", typeof(Material)); ;
+        materialRed = (Material)Resources.Load("UI/LightMaterialred", typeof(Material));
+        materialTouMing = (Material)Resources.Load("UI/LightMaterialYellow", typeof(Material));
         animator = GetComponent<Animator>();
         ai1 = GetComponent<AIPath>();
         enemypos = GameObject.FindGameObjectWithTag("EnemyPos");

@@ -60,23 +60,23 @@ public class SetBaoXiangUI : MonoBehaviour
                             break;
                         case 5:
                             CionNum += 300;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 6:
                             CionNum += 200;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 7:
                             CionNum += 10;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 8:
                             CionNum += 40;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 9:
                             CionNum += 100;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                     }
                     SetUI = true;
@@ -110,23 +110,23 @@ public class SetBaoXiangUI : MonoBehaviour
                             break;
                         case 5:
                             CionNum += 300;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 6:
                             CionNum += 200;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 7:
                             CionNum += 10;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 8:
                             CionNum += 40;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 9:
                             CionNum += 100;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                     }
                     SetUI = true;
@@ -160,23 +160,23 @@ public class SetBaoXiangUI : MonoBehaviour
                             break;
                         case 5:
                             CionNum += 300;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 6:
                             CionNum += 200;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 7:
                             CionNum += 10;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 8:
                             CionNum += 40;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 9:
                             CionNum += 100;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                     }
                     SetUI = true;
@@ -210,23 +210,23 @@ public class SetBaoXiangUI : MonoBehaviour
                             break;
                         case 5:
                             CionNum += 300;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 6:
                             CionNum += 200;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 7:
                             CionNum += 10;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 8:
                             CionNum += 40;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 9:
                             CionNum += 100;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                     }
                     SetUI = true;
@@ -260,23 +260,23 @@ public class SetBaoXiangUI : MonoBehaviour
                             break;
                         case 5:
                             CionNum += 300;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 6:
                             CionNum += 200;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 7:
                             CionNum += 10;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 8:
                             CionNum += 40;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 9:
                             CionNum += 100;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                     }
                     SetUI = true;
@@ -310,23 +310,23 @@ public class SetBaoXiangUI : MonoBehaviour
                             break;
                         case 5:
                             CionNum += 300;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 6:
                             CionNum += 200;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 7:
                             CionNum += 10;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 8:
                             CionNum += 40;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 9:
                             CionNum += 100;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                     }
                     SetUI = true;
@@ -360,23 +360,23 @@ public class SetBaoXiangUI : MonoBehaviour
                             break;
                         case 5:
                             CionNum += 300;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 6:
                             CionNum += 200;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 7:
                             CionNum += 10;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 8:
                             CionNum += 40;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 9:
                             CionNum += 100;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                     }
                     SetUI = true;
@@ -409,23 +409,23 @@ public class SetBaoXiangUI : MonoBehaviour
                             break;
                         case 5:
                             CionNum += 300;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 6:
                             CionNum += 200;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 7:
                             CionNum += 10;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 8:
                             CionNum += 40;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 9:
                             CionNum += 100;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                     }
                     SetUI = true;
@@ -458,23 +458,23 @@ public class SetBaoXiangUI : MonoBehaviour
                             break;
                         case 5:
                             CionNum += 300;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 6:
                             CionNum += 200;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 7:
                             CionNum += 10;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 8:
                             CionNum += 40;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                         case 9:
                             CionNum += 100;
-                            DataStorage.ins.SaveDataCoin(CionNum); ;
+                            DataStorage.ins.SaveDataCoin(CionNum);
                             break;
                     }
                     SetUI = true;
