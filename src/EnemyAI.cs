@@ -333,8 +333,7 @@ public class EnemyAI : MonoBehaviour
     }
     IEnumerator wair()
     {
-        string light2dStr = light2dName.name;
-        light2d = GameObject.Find(light2dStr).GetComponent<DynamicLight2D.DynamicLight>();
+        light2d = GameObject.Find(light2dName.name).GetComponent<DynamicLight2D.DynamicLight>();
         light2d.OnEnterFieldOfView += onEnter;
         light2d.OnExitFieldOfView += onExit;
         yield return new WaitForEndOfFrame();

@@ -27,7 +27,6 @@ public class GameOver1 : MonoBehaviour
         }
         else
         {
-            int num = DataStorage.ins.GetDataLevel();
             timeCounter = 0;
             m_slider.direction = Slider.Direction.LeftToRight;
             SceneManager.LoadScene("Main");

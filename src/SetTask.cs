@@ -45,8 +45,7 @@ public class SetTask : MonoBehaviour
     {
         coinNum = DataStorage.ins.GetDataCoin();
         int dataNum = DataStorage.ins.GetDataPlayerNum();
-        float height = (float)coinNum / (float)dataNum;
-        slider.value = height;
+        slider.value = (float)coinNum / dataNum;
         coinText.text = coinNum.ToString() + "/" + dataNum.ToString();
         if (DataStorage.ins.GetDataPlayerNull() == 2 && coinNum >= dataNum)
         {
