@@ -21,7 +21,7 @@ public class Look2D : MonoBehaviour
     {
         float hudu = targetPos.x - playerTrans.transform.position.x;
         //计算偏移角度
-        float angle = Mathf.Atan2(targetPos.y - playerTrans.transform.position.y, hudu) * 180 / 3.1415927f - 90;
+        float angle = Mathf.Atan2(targetPos.y - playerTrans.transform.position.y, hudu) * 180 / Mathf.PI - 90;
         //获取当前物体的z的角度
         float zAngle = playerTrans.eulerAngles.z;
         //计算下一个角度的偏移量

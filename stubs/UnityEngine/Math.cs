@@ -75,6 +75,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float PI = (float)Math.PI;
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
         public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
         public static float Repeat(float t, float length) => t - (float)Math.Floor(t / length) * length;
