@@ -4,7 +4,7 @@ using Pathfinding;
 
 public class EnemyAI : MonoBehaviour
 {
-    private AIPath ai1;
+    private AIPath aiPath;
     private Animator animator;
     public GameObject objHit;
     public GameObject ranPos;
@@ -63,7 +63,7 @@ public class EnemyAI : MonoBehaviour
         enemyObj = Resources.Load("Enemy/wenhao", typeof(GameObject));
         enemyObjtanhao = Resources.Load("Enemy/tanhao", typeof(GameObject));
         plyaer = GameObject.FindGameObjectWithTag("player");
-        ai1 = GetComponent<AIPath>();
+        aiPath = GetComponent<AIPath>();
 
         if (objAnimator != null)
         {
@@ -91,7 +91,7 @@ public class EnemyAI : MonoBehaviour
         {
             if (this.gameObject.name == "Enemy")
             {
-                ai1.maxSpeed = 0;
+                aiPath.maxSpeed = 0;
                 animator.SetBool("Run", false);
                 animator.SetBool("Idle", true);
 
@@ -101,7 +101,7 @@ public class EnemyAI : MonoBehaviour
             {
                 if (this.gameObject.name == "Enemy (1)")
                 {
-                    if (ai1.reachedEndOfPath)
+                    if (aiPath.reachedEndOfPath)
                     {
 
                         if (jiaoxueSet == false)
@@ -119,7 +119,7 @@ public class EnemyAI : MonoBehaviour
                     }
                     else
                     {
-                        ai1.maxSpeed = 8;
+                        aiPath.maxSpeed = 8;
                         EnemyPos.transform.position = ranPos.transform.position;
                         animator.SetBool("Run", true);
                         animator.SetBool("Idle", false);
@@ -128,7 +128,7 @@ public class EnemyAI : MonoBehaviour
             }
             else
             {
-                ai1.maxSpeed = 0;
+                aiPath.maxSpeed = 0;
                 animator.SetBool("Run", false);
                 animator.SetBool("Idle", true);
             }
@@ -147,9 +147,9 @@ public class EnemyAI : MonoBehaviour
                 EnemyDieBool = false;
                 EnemyDiePos();
 
-                if (ai1.reachedEndOfPath)
+                if (aiPath.reachedEndOfPath)
                 {
-                    ai1.maxSpeed = 3;
+                    aiPath.maxSpeed = 3;
                     EnemyDieBool = false;
                     int num = Random.Range(0, 8);
 
@@ -170,10 +170,10 @@ public class EnemyAI : MonoBehaviour
         {
             if (SetAttcke == false)
             {
-                if (ai1.reachedEndOfPath)
+                if (aiPath.reachedEndOfPath)
                 {
 
-                    ai1.maxSpeed = 0;
+                    aiPath.maxSpeed = 0;
                     animator.SetBool("Run", false);
                     animator.SetBool("Idle", true);
                     animator.SetBool("Walk", false);
@@ -195,16 +195,16 @@ public class EnemyAI : MonoBehaviour
                         }
                     }
                 }
-                else if (ai1.maxSpeed == 8)
+                else if (aiPath.maxSpeed == 8)
                 {
-                    ai1.maxSpeed = 8;
+                    aiPath.maxSpeed = 8;
                     animator.SetBool("Run", false);
                     animator.SetBool("Idle", false);
                     animator.SetBool("Walk", true);
                 }
                 else
                 {
-                    ai1.maxSpeed = 3;
+                    aiPath.maxSpeed = 3;
                     animator.SetBool("Run", true);
                     animator.SetBool("Idle", false);
                     animator.SetBool("Walk", false);
@@ -248,7 +248,7 @@ public class EnemyAI : MonoBehaviour
     public void EnemyDiePos()
     {
         EnemyDieBool = true;
-        ai1.maxSpeed = 8;
+        aiPath.maxSpeed = 8;
         for (int i = 0; i < GameUI.ins.enemyObj.Length; i++)
         {
             int num = Random.Range(0, 8);
@@ -272,7 +272,7 @@ public class EnemyAI : MonoBehaviour
     public void Attack()
     {
         GetComponent<AIDestinationSetter>().enabled = false;
-        ai1.maxSpeed = 0;
+        aiPath.maxSpeed = 0;
         SetAttcke = true;
         animator.SetBool("Run", false);
         animator.SetBool("Idle", false);
@@ -282,7 +282,7 @@ public class EnemyAI : MonoBehaviour
     }
     public void Run()
     {
-        ai1.maxSpeed = 5;
+        aiPath.maxSpeed = 5;
         SetAttcke = false;
         animator.SetBool("Run", false);
         animator.SetBool("Idle", false);
@@ -293,7 +293,7 @@ public class EnemyAI : MonoBehaviour
     }
     public void PlayerDie()
     {
-        ai1.maxSpeed = 3;
+        aiPath.maxSpeed = 3;
         SetAttcke = false;
         animator.SetBool("Run", true);
         animator.SetBool("Idle", false);
@@ -318,7 +318,7 @@ public class EnemyAI : MonoBehaviour
     public void RunWaitr()
     {
         GetComponent<AIDestinationSetter>().target = ranPos.transform;
-        ai1.maxSpeed = 8;
+        aiPath.maxSpeed = 8;
 
 
     }
@@ -349,7 +349,7 @@ public class EnemyAI : MonoBehaviour
             light2d.LightMaterial = materialTouMing;
             GetComponent<Look2D>().enabled = false;
             timer = 5;
-            ai1.maxSpeed = 8;
+            aiPath.maxSpeed = 8;
             animator.SetBool("Walk", true);
             animator.SetBool("Run", false);
             animator.SetBool("Idle", false);
@@ -380,7 +380,7 @@ public class EnemyAI : MonoBehaviour
             }
             light2d.LightMaterial = materialRed;
             GetComponent<AIPath>().enabled = false;
-            ai1.maxSpeed = 0;
+            aiPath.maxSpeed = 0;
             animator.SetBool("Run", false);
             animator.SetBool("Idle", false);
             animator.SetBool("Walk", false);

@@ -4,7 +4,7 @@ using UnityEngine;
 using Pathfinding;
 public class EnemyAddAI : MonoBehaviour
 {
-    private AIPath ai1;
+    private AIPath aiPath;
     private Animator animator;
     private GameObject enemypos;
     public GameObject bullet;
@@ -22,7 +22,7 @@ public class EnemyAddAI : MonoBehaviour
         materialRed = (Material)Resources.Load("UI/LightMaterialred", typeof(Material));
         materialTouMing = (Material)Resources.Load("UI/LightMaterialYellow", typeof(Material));
         animator = GetComponent<Animator>();
-        ai1 = GetComponent<AIPath>();
+        aiPath = GetComponent<AIPath>();
         enemypos = GameObject.FindGameObjectWithTag("EnemyPos");
         foreach (Transform tf in enemypos.transform)
         {
@@ -37,7 +37,7 @@ public class EnemyAddAI : MonoBehaviour
     void Update()
     {
         transform.position = new Vector3(transform.position.x, transform.position.y, -0.05f);
-        if (ai1.reachedEndOfPath)
+        if (aiPath.reachedEndOfPath)
         {       
                 animator.SetBool("Run", false);
                 animator.SetBool("Idle", true);
@@ -92,7 +92,7 @@ public class EnemyAddAI : MonoBehaviour
                     GetComponent<AudioSource>().enabled = false;
                     Debug.Log("离开敌人视线");
                     light2d.LightMaterial = materialTouMing;
-                    ai1.maxSpeed = 8;
+                    aiPath.maxSpeed = 8;
                     animator.SetBool("Walk", true);
                     animator.SetBool("Run", false);
                     animator.SetBool("Idle", false);
@@ -116,7 +116,7 @@ public class EnemyAddAI : MonoBehaviour
                     }   
                     light2d.LightMaterial = materialRed;
                     GetComponent<AIPath>().enabled = false;
-                    ai1.maxSpeed = 0;
+                    aiPath.maxSpeed = 0;
                     animator.SetBool("Run", false);
                     animator.SetBool("Idle", false);
                     animator.SetBool("Walk", false);

@@ -18,8 +18,8 @@ public class PlayerAI : MonoBehaviour
     Seeker seeker;
     CharacterController controller;
     public float speed = 100;
-    AILerp ai1;
-    AIPath ai2;
+    AILerp aiLerp;
+    AIPath aiPath;
     public Path path;
     public Material meshRender;
     /// <summary>
@@ -79,7 +79,7 @@ public class PlayerAI : MonoBehaviour
         lr = GetComponent<LineRenderer>();
         seeker = GetComponent<Seeker>();
         controller = GetComponent<CharacterController>();
-        ai1 = GetComponent<AILerp>();
+        aiLerp = GetComponent<AILerp>();
         animator = GetComponent<Animator>();
         lr.startWidth = 1.5f;
         lr.endWidth = 1.5f;
@@ -90,28 +90,28 @@ public class PlayerAI : MonoBehaviour
                 playerUIMain[0].sprite = playerUI[0];
                 playerUIMain[1].sprite = playerUI[1];
                 playerUIMain[2].sprite = playerUI[2];
-                ai1.speed = 12;
+                aiLerp.speed = 12;
                 HP = 5;
                 break;
             case 2:
                 playerUIMain[0].sprite = playerUI1[0];
                 playerUIMain[1].sprite = playerUI1[1];
                 playerUIMain[2].sprite = playerUI1[2];
-                ai1.speed = 12;
+                aiLerp.speed = 12;
                 HP = 7;
                 break;
             case 3:
                 playerUIMain[0].sprite = playerUI2[0];
                 playerUIMain[1].sprite = playerUI2[1];
                 playerUIMain[2].sprite = playerUI2[2];
-                ai1.speed = 15;
+                aiLerp.speed = 15;
                 HP = 5;
                 break;
             case 4:
                 playerUIMain[0].sprite = playerUI3[0];
                 playerUIMain[1].sprite = playerUI3[1];
                 playerUIMain[2].sprite = playerUI3[2];
-                ai1.speed = 15;
+                aiLerp.speed = 15;
                 HP = 7;
                 break;
         }
@@ -242,7 +242,7 @@ public class PlayerAI : MonoBehaviour
         }
         // A new path from the current position is requested every step, whether arrived or not.
         // Only when arrived is qiangJiaoDu true and the Idle animation set.
-        if (ai1.reachedEndOfPath)
+        if (aiLerp.reachedEndOfPath)
         {
             if (enemyxuan)
             {
@@ -260,7 +260,7 @@ public class PlayerAI : MonoBehaviour
             animator.SetBool("Idle", true);
             qiangJiaoDu = true;
         }
-        if (!ai1.reachedEndOfPath)
+        if (!aiLerp.reachedEndOfPath)
         {
             if (enemyxuan)
             {
