@@ -14,7 +14,7 @@ public class EnemyAI : MonoBehaviour
     public GameObject obj;
     public GameObject objAnimator;
     public bool SetAttcke;
-    private GameObject plyaer;
+    private GameObject playerObj;
     public GameObject bullet;
     public GameObject bullet1;
     public Transform bulletPos;
@@ -62,7 +62,7 @@ public class EnemyAI : MonoBehaviour
         coinObj = Resources.Load("player/coinEnemy", typeof(GameObject));
         enemyObj = Resources.Load("Enemy/wenhao", typeof(GameObject));
         enemyObjtanhao = Resources.Load("Enemy/tanhao", typeof(GameObject));
-        plyaer = GameObject.FindGameObjectWithTag("player");
+        playerObj = GameObject.FindGameObjectWithTag("player");
         aiPath = GetComponent<AIPath>();
 
         if (objAnimator != null)
@@ -74,7 +74,7 @@ public class EnemyAI : MonoBehaviour
             animator = GetComponent<Animator>();
         }
 
-        StartCoroutine(wair());
+        StartCoroutine(wait());
         player = GameObject.Find("Player1");
 
     }
@@ -85,7 +85,7 @@ public class EnemyAI : MonoBehaviour
         int usIndex = DataStorage.ins.GetDataLevel();
         if (DataStorage.ins.jiangliLevel)
         {
-            GetComponent<AIDestinationSetter>().target = plyaer.transform;
+            GetComponent<AIDestinationSetter>().target = playerObj.transform;
         }
         if (usIndex == 1)
         {
@@ -114,7 +114,7 @@ public class EnemyAI : MonoBehaviour
                         if (Setxuanzhuan)
                         {
                             transform.Rotate(0, 0, 20 * Time.deltaTime);
-                            StartCoroutine(jiaoxueWair());
+                            StartCoroutine(jiaoxueWait());
                         }
                     }
                     else
@@ -158,7 +158,7 @@ public class EnemyAI : MonoBehaviour
             }
         }
     }
-    IEnumerator jiaoxueWair()
+    IEnumerator jiaoxueWait()
     {
         yield return new WaitForSeconds(2f);
         Setxuanzhuan = false;
@@ -289,7 +289,7 @@ public class EnemyAI : MonoBehaviour
         animator.SetBool("Attack", false);
         animator.SetBool("Walk", true);
         GetComponent<AIDestinationSetter>().enabled = true;
-        GetComponent<AIDestinationSetter>().target = plyaer.transform;
+        GetComponent<AIDestinationSetter>().target = playerObj.transform;
     }
     public void PlayerDie()
     {
@@ -331,7 +331,7 @@ public class EnemyAI : MonoBehaviour
     {
 
     }
-    IEnumerator wair()
+    IEnumerator wait()
     {
         light2d = GameObject.Find(light2dName.name).GetComponent<DynamicLight2D.DynamicLight>();
         light2d.OnEnterFieldOfView += onEnter;
@@ -355,7 +355,7 @@ public class EnemyAI : MonoBehaviour
             animator.SetBool("Idle", false);
             animator.SetBool("Attack", false);
             GetComponent<AIPath>().enabled = true;
-            GetComponent<AIDestinationSetter>().target = plyaer.transform;
+            GetComponent<AIDestinationSetter>().target = playerObj.transform;
             SetTime = true;
         }
     }
@@ -375,7 +375,7 @@ public class EnemyAI : MonoBehaviour
             GetComponent<Look2D>().enabled = true;
             for (int i = 0; i < GameUI.ins.enemyObj.Length; i++)
             {
-                GameUI.ins.enemyObj[i].GetComponent<AIDestinationSetter>().target = plyaer.transform;
+                GameUI.ins.enemyObj[i].GetComponent<AIDestinationSetter>().target = playerObj.transform;
                 GameUI.ins.enemyObj[i].GetComponent<AIPath>().maxSpeed = 8;
             }
             light2d.LightMaterial = materialRed;

@@ -12,13 +12,13 @@ public class EnemyAddAI : MonoBehaviour
     public GameObject light2dName;
     public DynamicLight2D.DynamicLight light2d;
     List<Transform> butArray = new List<Transform>();
-    private GameObject plyaer;
+    private GameObject playerObj;
     public Material materialTouMing;
     public Material materialRed;
 
     void Start()
     {
-        plyaer = GameObject.FindGameObjectWithTag("player");
+        playerObj = GameObject.FindGameObjectWithTag("player");
         materialRed = (Material)Resources.Load("UI/LightMaterialred", typeof(Material));
         materialTouMing = (Material)Resources.Load("UI/LightMaterialYellow", typeof(Material));
         animator = GetComponent<Animator>();
@@ -28,12 +28,12 @@ public class EnemyAddAI : MonoBehaviour
         {
             butArray.Add(tf);
         }
-        StartCoroutine(wair());
+        StartCoroutine(wait());
     }
 
    
 
-    float wiatTime = 3f;
+    float waitTime = 3f;
     void Update()
     {
         transform.position = new Vector3(transform.position.x, transform.position.y, -0.05f);
@@ -45,9 +45,9 @@ public class EnemyAddAI : MonoBehaviour
                 animator.SetBool("Attack", false);
                 transform.Rotate(0, 0, 10 * Time.deltaTime);
 
-                wiatTime -= Time.deltaTime;
+                waitTime -= Time.deltaTime;
 
-                if (wiatTime <= 0)
+                if (waitTime <= 0)
                 {
                     SeppdPos();
                 }
@@ -66,7 +66,7 @@ public class EnemyAddAI : MonoBehaviour
     {
         int num = Random.Range(0, 8);
         GetComponent<AIDestinationSetter>().target = butArray[num];
-        wiatTime = 3f;
+        waitTime = 3f;
     }
     public void Die()
     {
@@ -77,7 +77,7 @@ public class EnemyAddAI : MonoBehaviour
         Instantiate(this.bullet, bulletPos[0].transform.position, bulletPos[0].transform.rotation);
         Instantiate(this.bullet, bulletPos[1].transform.position, bulletPos[1].transform.rotation);
     }
-    IEnumerator wair()
+    IEnumerator wait()
     {
         light2d = GameObject.Find(light2dName.name).GetComponent<DynamicLight2D.DynamicLight>();
         light2d.OnEnterFieldOfView += onEnter;
@@ -98,7 +98,7 @@ public class EnemyAddAI : MonoBehaviour
                     animator.SetBool("Idle", false);
                     animator.SetBool("Attack", false);
                     GetComponent<AIPath>().enabled = true;
-                    GetComponent<AIDestinationSetter>().target = plyaer.transform;
+                    GetComponent<AIDestinationSetter>().target = playerObj.transform;
                 }
             
   
@@ -111,7 +111,7 @@ public class EnemyAddAI : MonoBehaviour
                     GetComponent<AudioSource>().enabled = true;
                     for (int i = 0; i < GameUI.ins.enemyObj.Length; i++)
                     {
-                        GameUI.ins.enemyObj[i].GetComponent<AIDestinationSetter>().target = plyaer.transform;
+                        GameUI.ins.enemyObj[i].GetComponent<AIDestinationSetter>().target = playerObj.transform;
                         GameUI.ins.enemyObj[i].GetComponent<AIPath>().maxSpeed = 8;                
                     }   
                     light2d.LightMaterial = materialRed;

@@ -242,21 +242,21 @@ public class GameShop : MonoBehaviour
     public void SetOnWeiJieSuo()
     {
         SetsuijiBtn.SetActive(false);
-        StartCoroutine(wiat());
+        StartCoroutine(wait());
     }
-    IEnumerator wiat()
+    IEnumerator wait()
     {
         yield return new WaitForSeconds(0.2f);
         SetsuijiBtn.SetActive(true);
-        StartCoroutine(wiat1());
+        StartCoroutine(wait1());
     }
-    IEnumerator wiat1()
+    IEnumerator wait1()
     {
         yield return new WaitForSeconds(0.2f);
         SetsuijiBtn.SetActive(false);
-        StartCoroutine(wiat2());
+        StartCoroutine(wait2());
     }
-    IEnumerator wiat2()
+    IEnumerator wait2()
     {
         yield return new WaitForSeconds(0.2f);
         SetsuijiBtn.SetActive(true);
@@ -269,21 +269,21 @@ public class GameShop : MonoBehaviour
     public void SetOnWeiJieSuo1()
     {
         SetsuijiCion.SetActive(false);
-        StartCoroutine(wiat3());
+        StartCoroutine(wait3());
     }
-    IEnumerator wiat3()
+    IEnumerator wait3()
     {
         yield return new WaitForSeconds(0.2f);
         SetsuijiCion.SetActive(true);
-        StartCoroutine(wiat4());
+        StartCoroutine(wait4());
     }
-    IEnumerator wiat4()
+    IEnumerator wait4()
     {
         yield return new WaitForSeconds(0.2f);
         SetsuijiCion.SetActive(false);
-        StartCoroutine(wiat5());
+        StartCoroutine(wait5());
     }
-    IEnumerator wiat5()
+    IEnumerator wait5()
     {
         yield return new WaitForSeconds(0.2f);
         SetsuijiCion.SetActive(true);

@@ -89,11 +89,11 @@ public class GameUI : MonoBehaviour
         // When no object tagged Enemy remains, the win panel follows 1.5 s later.
         if(GameObject.FindGameObjectWithTag("Enemy")==null)
         {
-            StartCoroutine(wair());
+            StartCoroutine(wait());
         }
     }
 
-    IEnumerator wair()
+    IEnumerator wait()
     {
         yield return new WaitForSeconds(1.5f);
             SetWin();

@@ -22,9 +22,9 @@ public class KeyAds : MonoBehaviour
     private void OnEnable()
     {
         // Every time the panel is enabled, the back button appears after 2 s.
-        StartCoroutine(wiat());
+        StartCoroutine(wait());
     }
-    IEnumerator wiat()
+    IEnumerator wait()
     {
         yield return new WaitForSeconds(2f);
         back.SetActive(true);

@@ -73,9 +73,9 @@ public class PlayerAI : MonoBehaviour
         attackenemy = 0;
         coinObj = Resources.Load("player/coinEnemy", typeof(GameObject));
         playerCoinAdd = 0;
-        // SetWairt yields before touching seeker, so seeker is assigned below before the coroutine
+        // SetWait yields before touching seeker, so seeker is assigned below before the coroutine
         // resumes 0.5 s later.
-        StartCoroutine(SetWairt());
+        StartCoroutine(SetWait());
         lr = GetComponent<LineRenderer>();
         seeker = GetComponent<Seeker>();
         controller = GetComponent<CharacterController>();
@@ -510,7 +510,7 @@ public class PlayerAI : MonoBehaviour
         yield return new WaitForSeconds(0f);
         MapObj.SetActive(false);
     }
-    IEnumerator SetWairt()
+    IEnumerator SetWait()
     {
         
         yield return new WaitForSeconds(0.5f);

@@ -14,7 +14,7 @@ public class SetTask : MonoBehaviour
     public GameObject Task3BntNo;
 
     int taskDienum;//关卡任务1
-    int TaskDieEnmey;
+    int TaskDieEnemy;
     public Text taskDieNumText1;
     public Text taskDieNumText3;
 
@@ -54,13 +54,13 @@ public class SetTask : MonoBehaviour
         }
         //调用关卡任务数据
         taskDienum = DataStorage.ins.GetDataGuidingEnemy();
-        TaskDieEnmey = DataStorage.ins.GetDataEnemy();
-        taskDieNumText1.text = TaskDieEnmey.ToString() + "/" + taskDienum.ToString();
+        TaskDieEnemy = DataStorage.ins.GetDataEnemy();
+        taskDieNumText1.text = TaskDieEnemy.ToString() + "/" + taskDienum.ToString();
         //调用关卡任务3
         taskLevelNum = DataStorage.ins.GetDataLevelUI();
         DatataskLevelNum= DataStorage.ins.GetDataTaskLevel();
         taskDieNumText3.text = taskLevelNum.ToString() +"/"+DatataskLevelNum.ToString();
-        if (TaskDieEnmey>= taskDienum&&yanchi==true)
+        if (TaskDieEnemy>= taskDienum&&yanchi==true)
         {
             Task1Bnt.SetActive(true);
         }
@@ -82,7 +82,7 @@ public class SetTask : MonoBehaviour
                 Task1Bnt.SetActive(false);
                 yanchi = false;
 
-                StartCoroutine(wart1());
+                StartCoroutine(wait1());
                 taskDienum = DataStorage.ins.GetDataGuidingEnemy();
                 taskDienum *= 2;
                 DataStorage.ins.SaveDataGuidingEnemy(taskDienum);
@@ -96,7 +96,7 @@ public class SetTask : MonoBehaviour
                 Task3Bnt.SetActive(false);
                 yanchi = false;
 
-                StartCoroutine(wart1());
+                StartCoroutine(wait1());
                  DatataskLevelNum = DataStorage.ins.GetDataTaskLevel();
                 DatataskLevelNum *= 2;
                 DataStorage.ins.SaveDataTaskLevel(DatataskLevelNum);
@@ -119,13 +119,13 @@ public class SetTask : MonoBehaviour
         dataNum = jiangliCionNum + dataNum;
         DataStorage.ins.SaveDataCoin(dataNum);
     }
-    IEnumerator wart()//等待
+    IEnumerator wait()//等待
     {
         yield return new WaitForSeconds(1.5f);
         
 
     }
-    IEnumerator wart1()//等待
+    IEnumerator wait1()//等待
     {
         yield return new WaitForSeconds(1);
         yanchi = true;

@@ -11,7 +11,7 @@ public class SetjiaoxueStart : MonoBehaviour
     void Start()
     {
         GetComponent<BoxCollider2D>().enabled = false;
-        StartCoroutine(wiat());
+        StartCoroutine(wait());
        
     }
 
@@ -20,7 +20,7 @@ public class SetjiaoxueStart : MonoBehaviour
     {
         
     }
-    IEnumerator wiat()
+    IEnumerator wait()
     {
         yield return new WaitForSeconds(9);
         GetComponent<BoxCollider2D>().enabled = true;
