@@ -82,12 +82,12 @@ public class EnemyAI : MonoBehaviour
     void Update()
     {
 
-        int usIndex = DataStorage.ins.GetDataLevel();
+        int level = DataStorage.ins.GetDataLevel();
         if (DataStorage.ins.jiangliLevel)
         {
             GetComponent<AIDestinationSetter>().target = playerObj.transform;
         }
-        if (usIndex == 1)
+        if (level == 1)
         {
             if (this.gameObject.name == "Enemy")
             {
@@ -137,7 +137,7 @@ public class EnemyAI : MonoBehaviour
         {
             PlayerDie();
         }
-        if (usIndex != 1)
+        if (level != 1)
         {
             enemyPosObj = GameObject.Find("EnemyDiePos(Clone)");
 

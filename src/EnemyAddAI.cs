@@ -11,7 +11,7 @@ public class EnemyAddAI : MonoBehaviour
     public Transform[] bulletPos;
     public GameObject light2dName;
     public DynamicLight2D.DynamicLight light2d;
-    List<Transform> butArray = new List<Transform>();
+    List<Transform> posList = new List<Transform>();
     private GameObject playerObj;
     public Material materialTouMing;
     public Material materialRed;
@@ -26,7 +26,7 @@ public class EnemyAddAI : MonoBehaviour
         enemypos = GameObject.FindGameObjectWithTag("EnemyPos");
         foreach (Transform tf in enemypos.transform)
         {
-            butArray.Add(tf);
+            posList.Add(tf);
         }
         StartCoroutine(wait());
     }
@@ -65,7 +65,7 @@ public class EnemyAddAI : MonoBehaviour
     public void SeppdPos()
     {
         int num = Random.Range(0, 8);
-        GetComponent<AIDestinationSetter>().target = butArray[num];
+        GetComponent<AIDestinationSetter>().target = posList[num];
         waitTime = 3f;
     }
     public void Die()

@@ -17,19 +17,19 @@ public class Look2D : MonoBehaviour
     {
         transform.eulerAngles = LookTargetAngle(transform, _targetPos.transform.position);
     }
-    public Vector3 LookTargetAngle(Transform playerTrans, Vector3 targetPos)
+    public Vector3 LookTargetAngle(Transform selfTrans, Vector3 targetPos)
     {
-        float hudu = targetPos.x - playerTrans.transform.position.x;
+        float offsetX = targetPos.x - selfTrans.transform.position.x;
         //计算偏移角度
-        float angle = Mathf.Atan2(targetPos.y - playerTrans.transform.position.y, hudu) * 180 / Mathf.PI - 90;
+        float angle = Mathf.Atan2(targetPos.y - selfTrans.transform.position.y, offsetX) * 180 / Mathf.PI - 90;
         //获取当前物体的z的角度
-        float zAngle = playerTrans.eulerAngles.z;
+        float zAngle = selfTrans.eulerAngles.z;
         //计算下一个角度的偏移量
         float resultAngle = angle - zAngle;
         //一圈为360度
         if (resultAngle > 180)
             resultAngle -= 360;
 
-        return new Vector3(0, 0, playerTrans.eulerAngles.z + resultAngle);
+        return new Vector3(0, 0, selfTrans.eulerAngles.z + resultAngle);
     }
 }
