@@ -18,11 +18,11 @@ public class GameShop : MonoBehaviour
     public GameObject[] objBtn;
     public Text text;//总金币表示
     public Sprite[] space;
-    int num1;
+    int lastDraw;
     /// <summary>
     /// 第几个小人
     /// </summary>
-    int num3;
+    int companion;
     /// <summary>
     /// 获得小人的开关
     /// </summary>
@@ -48,27 +48,27 @@ public class GameShop : MonoBehaviour
     /// </summary>
     private void Update()
     {
-        int num1 = DataStorage.ins.GetDataCoin();
-        int Num3 = DataStorage.ins.GetDataPlayerNull();
+        int coins = DataStorage.ins.GetDataCoin();
+        int owned = DataStorage.ins.GetDataPlayerNull();
         // Two owned companions show a fixed 10000 as the price.
-        if(Num3==2)
+        if(owned==2)
         {
-            text.text = num1.ToString() + "/" + 10000;
+            text.text = coins.ToString() + "/" + 10000;
         }
-        int Num2 = DataStorage.ins.GetDataPlayerNum();
-        if (Num3 <= 1)
+        int price = DataStorage.ins.GetDataPlayerNum();
+        if (owned <= 1)
         {
-            text.text = num1.ToString() + "/" + Num2.ToString();
+            text.text = coins.ToString() + "/" + price.ToString();
         }
-        int Num4 = DataStorage.ins.GetDataPlayer2();
-        int Num5 = DataStorage.ins.GetDataPlayer3();
-        if (Num4 >=1)
+        int player2 = DataStorage.ins.GetDataPlayer2();
+        int player3 = DataStorage.ins.GetDataPlayer3();
+        if (player2 >=1)
         {
             //解决按钮显示
             objBtn[0].SetActive(false);
             objPlayerBtn[0].SetActive(true);
         }
-        if(Num5>=1)
+        if(player3>=1)
         {
             objBtn[1].SetActive(false);
             objPlayerBtn[1].SetActive(true);
@@ -101,10 +101,10 @@ public class GameShop : MonoBehaviour
     public void SetOnSuijiPlayer()
     {
 
-        int num1 = DataStorage.ins.GetDataCoin();
-        int Num = DataStorage.ins.GetDataPlayerNum();
+        int coins = DataStorage.ins.GetDataCoin();
+        int price = DataStorage.ins.GetDataPlayerNum();
         // A stored price of 10000 or more means both companions are owned, so no coins are taken.
-        if(Num>=10000)
+        if(price>=10000)
         {
             return;
         }
@@ -114,40 +114,40 @@ public class GameShop : MonoBehaviour
         {
             DataStorage.ins.SaveDataPlayerNum(5000);//进行存储
         }
-        if (num1 >= Num)
+        if (coins >= price)
         {
-            num1 = num1 - Num;
-            DataStorage.ins.SaveDataCoin(num1);
-            // The int Range excludes 2. With num3 at 0 it gives 0 or 1, and with num3 at 1 it
-            // always gives 1.
-            int num2 = UnityEngine.Random.Range(num3, 2);
-            this.num1 = num2;
+            coins = coins - price;
+            DataStorage.ins.SaveDataCoin(coins);
+            // The int Range excludes 2. With companion at 0 it gives 0 or 1, and with companion at 1
+            // it always gives 1.
+            int draw = UnityEngine.Random.Range(companion, 2);
+            lastDraw = draw;
             // After a draw, later draws are forced to the other companion: last 0 gives 1, last 1
             // gives 0.
             if (kaiguan == true)
             {
                 //进行第多次随机话
-                if (num3 == 0)
+                if (companion == 0)
                 {
-                    num2 = 1;
+                    draw = 1;
                 }
-                if (num3 == 1)
+                if (companion == 1)
                 {
-                    num2 = 0;
+                    draw = 0;
                 }
             }
 
-            switch (num2)
+            switch (draw)
             {
                 case 0:
                     {
                         objPlayerBtn[0].SetActive(true);
                         objBtn[0].SetActive(false);
-                        int Num2 = DataStorage.ins.GetDataPlayer2();
-                        Num2 += 1;
-                        DataStorage.ins.SaveDataPlayer2(Num2);
+                        int player2 = DataStorage.ins.GetDataPlayer2();
+                        player2 += 1;
+                        DataStorage.ins.SaveDataPlayer2(player2);
                         kaiguan = true;
-                        num3 = 0;
+                        companion = 0;
                         //进行当前对空位置加1
                         int numnull = DataStorage.ins.GetDataPlayerNull();
                         numnull += 1;
@@ -158,11 +158,11 @@ public class GameShop : MonoBehaviour
                     {
                         objPlayerBtn[1].SetActive(true);
                         objBtn[1].SetActive(false);
-                        int Num3 = DataStorage.ins.GetDataPlayer3();
-                        Num3 += 1;
-                        DataStorage.ins.SaveDataPlayer3(Num3);
+                        int player3 = DataStorage.ins.GetDataPlayer3();
+                        player3 += 1;
+                        DataStorage.ins.SaveDataPlayer3(player3);
                         kaiguan = true;
-                        num3 = 1;
+                        companion = 1;
                         int numnull = DataStorage.ins.GetDataPlayerNull();
                         numnull += 1;
                         DataStorage.ins.SaveDataPlayerNull(numnull);
@@ -171,8 +171,8 @@ public class GameShop : MonoBehaviour
             }
             // Once both companions are owned, the price jumps to 10000, which blocks further
             // draws.
-            int num4 = DataStorage.ins.GetDataPlayerNull();
-            if (num4==2)
+            int owned = DataStorage.ins.GetDataPlayerNull();
+            if (owned==2)
             {
                 DataStorage.ins.SaveDataPlayerNum(10000);
             }
@@ -234,9 +234,9 @@ public class GameShop : MonoBehaviour
     }
     public void SetAddCoin()
     {
-        int num1 = DataStorage.ins.GetDataCoin();
-        num1 += 100;
-        DataStorage.ins.SaveDataCoin(num1);
+        int coins = DataStorage.ins.GetDataCoin();
+        coins += 100;
+        DataStorage.ins.SaveDataCoin(coins);
     }
     //解锁功能提示
     public void SetOnWeiJieSuo()
