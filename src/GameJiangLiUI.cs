@@ -63,15 +63,15 @@ public class GameJiangLiUI : MonoBehaviour
             slider.value = 1f;
             text.text = num + "/50";
 
-            int num1 = DataStorage.ins.GetDataPlayergangtiexia();
-            num1 = num1 - 50;
+            int remaining = DataStorage.ins.GetDataPlayergangtiexia();
+            remaining = remaining - 50;
 
             obj[0].SetActive(false);
             obj[1].SetActive(true);
             objText.SetActive(true);
 
-            DataStorage.ins.SaveDataPlayergangtiexia(num1);
-            objText.GetComponent<Text>().text = num1.ToString();
+            DataStorage.ins.SaveDataPlayergangtiexia(remaining);
+            objText.GetComponent<Text>().text = remaining.ToString();
 
         }
     }

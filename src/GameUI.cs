@@ -49,15 +49,15 @@ public class GameUI : MonoBehaviour
 
         // LevelADS marks the level-UI value at which the video step runs. It moves up by 5 each
         // time it is reached: 5, 10, 15.
-        int num3 = DataStorage.ins.GetDataLevelADS();
-        if (num3 == 0)
+        int levelAds = DataStorage.ins.GetDataLevelADS();
+        if (levelAds == 0)
         {
             DataStorage.ins.SaveDataLevelADS(5);
         }
-        if(DataStorage.ins.GetDataLevelUI() ==  num3)//下关视频观看
+        if(DataStorage.ins.GetDataLevelUI() ==  levelAds)//下关视频观看
         {
-            num3 += 5;
-            DataStorage.ins.SaveDataLevelADS(num3);
+            levelAds += 5;
+            DataStorage.ins.SaveDataLevelADS(levelAds);
 
             DataStorage.ins.GetDataSmsPlay();
         }
@@ -160,8 +160,8 @@ public class GameUI : MonoBehaviour
         // From level 37 up, a random scene from Level10 to Level35 loads instead.
         if( num>=37)
         {
-            int num2 = Random.Range(10, 36);
-            SceneManager.LoadScene("Level" + num2.ToString());
+            int randomLevel = Random.Range(10, 36);
+            SceneManager.LoadScene("Level" + randomLevel.ToString());
             return;
         }
         SceneManager.LoadScene("Level" + num.ToString());
@@ -198,11 +198,11 @@ public class GameUI : MonoBehaviour
     public void SetFuhuo200()
     {
         // Costs 500 coins. With fewer coins nothing happens and the lose panel stays.
-        int num1 = DataStorage.ins.GetDataCoin();
-        if(num1>=500)
+        int coins = DataStorage.ins.GetDataCoin();
+        if(coins>=500)
         {
-            num1 -= 500;
-            DataStorage.ins.SaveDataCoin(num1);
+            coins -= 500;
+            DataStorage.ins.SaveDataCoin(coins);
             PlayerAI.ins.SetPlayerFuHuo();
             AttackUI.SetActive(true);
             if (GameOver != null)

@@ -5,12 +5,12 @@ public class SetWin : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        int dataNum = DataStorage.ins.GetDataLevelUI();
-        dataNum += 1;    
-        DataStorage.ins.SaveDataLevelUI(dataNum);
-        int dataNum1 = DataStorage.ins.GetDataLevel();
-        dataNum1 += 1;
-        DataStorage.ins.SaveDataLevel(dataNum1);
+        int levelUI = DataStorage.ins.GetDataLevelUI();
+        levelUI += 1;    
+        DataStorage.ins.SaveDataLevelUI(levelUI);
+        int level = DataStorage.ins.GetDataLevel();
+        level += 1;
+        DataStorage.ins.SaveDataLevel(level);
         Android_Unity_Ads.ChaPing_Id = 1000;
         Android_Unity_Ads.ChaPingShow();
         Android_Unity_Ads.HengFuClose(1);
